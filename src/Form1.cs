@@ -634,11 +634,12 @@ namespace SPLGen
                 // One arg, start up the compiler...
                 case 2:
                     // Lowercasing lets "-?", "/HELP" and "-Help" all match the help switches. File
-                    // paths are lowercased too, which Windows file lookup ignores.
-                    String strFilePath = args[ 1 ].ToLower();
+                    // paths are used as given, since file names may be case-sensitive.
+                    String strFilePath = args[ 1 ];
+                    String strSwitch = strFilePath.ToLower();
 
                     // Check to see if this is an internal call...
-                    if ( 0 == strFilePath.CompareTo ( "{kwyjibo}" ) )
+                    if ( 0 == strSwitch.CompareTo ( "{kwyjibo}" ) )
                     {
                         // Marker seen: hide this process's main window (nCmdShow 0 is SW_HIDE) and
                         // run the form. Because the argument is lowercased first, the marker must
@@ -649,7 +650,7 @@ namespace SPLGen
                     else
                     {
                         // Scope out the help request...
-                        if ( strFilePath.Length > 1 && switches.Contains ( strFilePath.Substring ( 0, 1 ) ) && helps.Contains ( strFilePath.Substring ( 1 ) ) )
+                        if ( strSwitch.Length > 1 && switches.Contains ( strSwitch.Substring ( 0, 1 ) ) && helps.Contains ( strSwitch.Substring ( 1 ) ) )
                         {
                             Console.WriteLine ( "Usage:\tSPLGen.exe [[path\\]filename.am]" );
                         }
