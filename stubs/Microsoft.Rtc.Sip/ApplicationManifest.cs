@@ -19,11 +19,14 @@ namespace Microsoft.Rtc.Sip
 
         private readonly XDocument document;
 
+        #region Constructor
         private ApplicationManifest( XDocument document )
         {
             this.document = document;
         }
+        #endregion
 
+        #region CreateFromFile
         /// <summary>
         /// Throws the framework's own exception for a file that can't be read or isn't XML.
         /// </summary>
@@ -31,12 +34,16 @@ namespace Microsoft.Rtc.Sip
         {
             return new ApplicationManifest( XDocument.Load( path, LoadOptions.SetLineInfo ) );
         }
+        #endregion
 
+        #region CreateFromString
         public static ApplicationManifest CreateFromString( string xml )
         {
             return new ApplicationManifest( XDocument.Parse( xml, LoadOptions.SetLineInfo ) );
         }
+        #endregion
 
+        #region Compile
         /// <summary>
         /// Gathers every fault, then throws CompilerErrorException with one message a fault.
         /// </summary>
@@ -48,7 +55,7 @@ namespace Microsoft.Rtc.Sip
             {
                 faults.Add( "The root element must be applicationManifest in the namespace " + schema + "." );
             }
-            XAttribute appUri = root.Attribute( schema + "appUri" ) ?? root.Attribute( "appUri" );
+            XAttribute appUri = root.Attribute( schema + "appUri" );
             if ( null == appUri || "" == appUri.Value.Trim() )
             {
                 faults.Add( "The appUri attribute is missing or empty." );
@@ -76,14 +83,18 @@ namespace Microsoft.Rtc.Sip
                 throw new CompilerErrorException( ( string[] )faults.ToArray( typeof( string ) ) );
             }
         }
+        #endregion
 
+        #region AttributeValue
         private string AttributeValue( string element, string attribute )
         {
             XElement filter = document.Root.Element( schema + element );
             XAttribute value = ( null == filter ) ? null : filter.Attribute( attribute );
             return ( null == value ) ? null : value.Value;
         }
+        #endregion
 
+        #region CheckList
         /// <summary>
         /// A comma-separated list: not empty, only offered values, and ALL or NONE alone.
         /// </summary>
@@ -109,7 +120,9 @@ namespace Microsoft.Rtc.Sip
                 }
             }
         }
+        #endregion
 
+        #region CheckBoolean
         private void CheckBoolean( ArrayList faults, string element, string attribute )
         {
             string value = AttributeValue( element, attribute );
@@ -118,7 +131,9 @@ namespace Microsoft.Rtc.Sip
                 faults.Add( element + ": " + attribute + " must be true or false." );
             }
         }
+        #endregion
 
+        #region CheckBrackets
         /// <summary>
         /// ( ) { } [ ] must pair up outside "string" literals. Each fault names its line of the
         /// manifest, as the Result tab's Line # box counts them.
@@ -126,7 +141,7 @@ namespace Microsoft.Rtc.Sip
         private static void CheckBrackets( ArrayList faults, XElement script )
         {
             Stack open = new Stack();
-            int line = 0;
+            int line;
             foreach ( XNode node in script.Nodes() )
             {
                 XText text = node as XText;
@@ -189,5 +204,6 @@ namespace Microsoft.Rtc.Sip
                 faults.Add( "Line " + top[ 1 ] + ": '" + top[ 0 ] + "' is not closed." );
             }
         }
+        #endregion
     }
 }

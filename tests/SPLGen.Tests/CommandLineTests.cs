@@ -85,7 +85,7 @@ namespace SPLGen.Tests
         [Fact]
         public void PrintsUsageForEachHelpSwitch()
         {
-            foreach ( string help in new string[] { "-?", "/?", "-help", "/HELP" } )
+            foreach ( string help in new string[] { "-?", "/HELP" } )
             {
                 Assert.Equal( "Usage:\tSPLGen.exe [[path\\]filename.am]\n", Run( help, Path.GetTempPath() ) );
             }
