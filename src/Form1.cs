@@ -953,8 +953,9 @@ namespace SPLGen
         #region Form1CompileApplicationManifestString
         private void Form1CompileApplicationManifestString()
         {
-            // Regenerates before compiling so the check covers what the controls show now. Only
-            // compiler errors are caught here. Other exceptions leave this method.
+            // Regenerates before compiling so the check covers what the controls show now. Compiler
+            // errors list each fault; any other failure, such as a manifest that isn't well-formed
+            // XML, shows its message.
             Form1GenerateApplicationManifestString();
 
             try
@@ -975,6 +976,11 @@ namespace SPLGen
                     strHold += line + "\r\n";
                 }
                 MessageBox.Show( strHold, "Compiler Error",
+                    MessageBoxButtons.OK, MessageBoxIcon.Error );
+            }
+            catch ( Exception ex )
+            {
+                MessageBox.Show( "Couldn't compile manifest!\r\n" + ex.Message, "Compiler Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Error );
             }
         }

@@ -133,6 +133,10 @@ namespace SPLGen.Tests
             Find<ListBox>( "methodNames" ).SelectedItem = "ALL";
             Find<ListBox>( "reasonCodes" ).SelectedItem = "NONE";
             Assert.Equal( "Compile completed successfully!", Answer( compile.PerformClick, DialogResult.OK ) );
+
+            // A form feed, as in a script pasted from a paged source file, is not allowed in XML.
+            Find<RichTextBox>( "splScript" ).Text = "Respond(200, \"OK\");\f";
+            Assert.StartsWith( "Couldn't compile manifest!\r\n", Answer( compile.PerformClick, DialogResult.OK ) );
         }
 
         [Fact]
