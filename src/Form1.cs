@@ -896,8 +896,8 @@ namespace SPLGen
             // the whole internal buffer, which can be longer than the data written, so decoding is
             // limited to ms.Length bytes.
             MemoryStream ms = new MemoryStream();
-            splScript.SaveFile ( ms, RichTextBoxStreamType.PlainText );
-			string strSplScript = Encoding.UTF8.GetString ( ms.GetBuffer(), 0, ( int )ms.Length );
+            splScript.SaveFile ( ms, RichTextBoxStreamType.UnicodePlainText );
+			string strSplScript = Encoding.Unicode.GetString ( ms.GetBuffer(), 0, ( int )ms.Length );
 
             // Selections are copied in the order the list reports them, so the joined attribute
             // follows that order rather than click order.
