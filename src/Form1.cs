@@ -771,8 +771,9 @@ namespace SPLGen
         #region GenerateApplicationManifestString
         /// <summary>
         /// Builds the manifest XML by string concatenation. Every element carries the given alias
-        /// prefix, while the filter attributes are left unprefixed. The script is wrapped in CDATA
-        /// with a CRLF on each side. scriptOnly is written only when true.
+        /// prefix, while the filter attributes are left unprefixed. appUri is escaped for its
+        /// attribute. The script is wrapped in CDATA with a CRLF on each side, and any "]]>" in it
+        /// is split across two CDATA sections. scriptOnly is written only when true.
         /// </summary>
         private static string GenerateApplicationManifestString (
             string strSchemaAlias,
@@ -818,7 +819,7 @@ namespace SPLGen
             strXmlAMString +=
                 "<" + strSchemaAlias +
                 ":applicationManifest \r\n\t" +
-                strSchemaAlias + ":appUri=\"" + appUri + "\"\r\n\t" +
+                strSchemaAlias + ":appUri=\"" + System.Security.SecurityElement.Escape ( appUri ) + "\"\r\n\t" +
                 "xmlns:" + strSchemaAlias + "=\"" + strSchemaURL + "\">\r\n";
             strXmlAMString +=
                 "<" + strSchemaAlias +
@@ -838,7 +839,7 @@ namespace SPLGen
                     "<" + strSchemaAlias + ":scriptOnly />\r\n";
             }
             strXmlAMString +=
-                "<" + strSchemaAlias + ":splScript><![CDATA[\r\n" + splScript + "\r\n]]></" +
+                "<" + strSchemaAlias + ":splScript><![CDATA[\r\n" + splScript.Replace ( "]]>", "]]]]><![CDATA[>" ) + "\r\n]]></" +
                 strSchemaAlias + ":splScript>\r\n";
 
             strXmlAMString += "</" + strSchemaAlias + ":applicationManifest>";
