@@ -905,8 +905,7 @@ namespace SPLGen
             string [] methods = new string[ methodNames.SelectedItems.Count ];
             methodNames.SelectedItems.CopyTo ( methods, 0 );
 
-            int cntCodes = reasonCodes.SelectedItems.Count;
-            string [] codes = new string[ cntCodes ];
+            string [] codes = new string[ reasonCodes.SelectedItems.Count ];
             reasonCodes.SelectedItems.CopyTo ( codes, 0 );
 
             richAMFile.Text =
